@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class refpointforenemy : MonoBehaviour {
+
+    private GameObject players;
+  
+	// Use this for initialization
+	void Start () {
+		players=GameObject.Find("car");
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Keeps this point 200 units ahead of the car on z, leaving x and y as they are.
+		transform.position=new Vector3(transform.position.x,transform.position.y,players.transform.position.z+200.0f);
+	}
+}
