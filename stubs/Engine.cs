@@ -22,7 +22,8 @@ namespace UnityEngine
     {
         internal static readonly HashSet<KeyCode> held = new(), pressed = new();
         internal static readonly Dictionary<string, float> axes = new();
-        public static Vector3 acceleration { get; internal set; }
+        /// <summary>No phone here, so no tilt; nothing the game does rests on it.</summary>
+        public static Vector3 acceleration => Vector3.zero;
         public static bool GetKey(KeyCode key) => held.Contains(key);
 
         /// <summary>True only in the frame the key went down.</summary>

@@ -1,6 +1,6 @@
 // Stand-in for the part of the Unity player that a game's scripts never call: it keeps the assets
 // and the build settings, steps the frames, moves rigidbodies at their velocity, reports contacts,
-// takes keys, axes, tilt and wheel contact, and loads levels. The start and the tests drive it.
+// takes keys, axes and wheel contact, and loads levels. The start and the tests drive it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,7 +27,6 @@ namespace UnityEngine
             Input.held.Clear();
             Input.pressed.Clear();
             Input.axes.Clear();
-            Input.acceleration = Vector3.zero;
             Time.time = Time.deltaTime = 0;
             Time.timeScale = 1;
             Time.fixedDeltaTime = 0.02f;
@@ -55,7 +54,6 @@ namespace UnityEngine
 
         public static void Release(KeyCode key) => Input.held.Remove(key);
         public static void SetAxis(string axisName, float value) => Input.axes[axisName] = value;
-        public static void Tilt(Vector3 acceleration) => Input.acceleration = acceleration;
         public static void SetGroundHit(WheelCollider wheel, float sidewaysSlip) => wheel.groundHit = new WheelHit { sidewaysSlip = sidewaysSlip };
 
         /// <summary>A contact, sent to both objects as the physics would: OnTriggerEnter when

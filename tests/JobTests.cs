@@ -97,7 +97,9 @@ public class JobTests : GameTest
     [Fact]
     public void EndScreenShowsTheRunAndAddsItsCoinsToTheTotal()
     {
-        Parked();
+        car = Scenes.Game(0);
+        car.transform.position = new Vector3(0, 0, 500);
+        Host.Step();
         PlayerPrefs.SetInt("totalcoins", 5);
         Player.kills = 2;
         objectcontrol.coins = 20;
@@ -164,16 +166,20 @@ public class JobTests : GameTest
         monster.transform.position = new Vector3(1, 0, 100);
         Host.Step();
         Assert.Same(monster, creationofenemies.closestenemy);
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < 3; i++)
             Tap(KeyCode.Space);
-        Assert.Equal(46, Player.bulletcount);
+        Assert.Equal(47, Player.bulletcount);
+        Assert.Equal(1, monster.GetComponent<enemyAI>().health);
+        Assert.Equal(0, Player.kills);
+        Tap(KeyCode.R);
+        Assert.Equal(1, Player.rocketbulletscount);
         Assert.Equal(1, Player.kills);
         Assert.Equal(10, objectcontrol.coins);
         Assert.False(monster.animation.enabled);
         foreach (var other in creationofenemies.enemies.Take(34).Where(e => e != monster))
             other.SetActive(false);
-        Tap(KeyCode.R);
-        Assert.Equal(1, Player.rocketbulletscount);
+        Tap(KeyCode.Space);
+        Assert.Equal(46, Player.bulletcount);
         Assert.Equal(1, Player.kills);
         Steps(260);
         Assert.False(monster.activeInHierarchy);

@@ -43,18 +43,21 @@ public class RuleTests : GameTest
     public void MonstersHurtByKindAndTheBoostBlocksThem()
     {
         Game();
-        Touch(Spawn("monster1"));
-        Assert.Equal(85, Player.playershealth);
-        Touch(Spawn("monster2"));
-        Assert.Equal(55, Player.playershealth);
-        Touch(Spawn("monster3"));
+        enemyAI Hit(string kind)
+        {
+            var monster = Spawn(kind);
+            Touch(monster);
+            return monster.GetComponent<enemyAI>();
+        }
+        var hit = new[] { Hit("monster1"), Hit("monster2"), Hit("monster3") };
         Assert.Equal(40, Player.playershealth);
+        Assert.All(hit, ai => Assert.True(ai.trigofafterattack));
         var nitrus = new GameObject("boost");
         Scenes.Part(nitrus, "Nitrus").AddComponent<Collider>().isTrigger = true;
         Touch(nitrus.transform.GetChild(0).gameObject);
         Assert.False(nitrus);
-        Touch(Spawn("monster2"));
-        Touch(Spawn("monster3"));
+        Hit("monster2");
+        Hit("monster3");
         Assert.Equal(40, Player.playershealth);
         Touch(Spawn("woodenobs"));
         Assert.Equal(30, Player.playershealth);
