@@ -51,12 +51,11 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
-        public Rigidbody rigidbody => gameObject.rigidbody;
-        public Collider collider => gameObject.collider;
-        public Renderer renderer => gameObject.renderer;
-        public Animation animation => gameObject.animation;
-        public AudioSource audio => gameObject.audio;
-        public GUITexture guiTexture => gameObject.guiTexture;
+        public Rigidbody rigidbody => GetComponent<Rigidbody>();
+        public Renderer renderer => GetComponent<Renderer>();
+        public Animation animation => GetComponent<Animation>();
+        public AudioSource audio => GetComponent<AudioSource>();
+        public GUITexture guiTexture => GetComponent<GUITexture>();
         internal virtual Component Copy() => (Component)MemberwiseClone();
     }
 
@@ -130,10 +129,7 @@ namespace UnityEngine
         public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
         public Rigidbody rigidbody => GetComponent<Rigidbody>();
         public Collider collider => GetComponent<Collider>();
-        public Renderer renderer => GetComponent<Renderer>();
         public Animation animation => GetComponent<Animation>();
-        public AudioSource audio => GetComponent<AudioSource>();
-        public GUITexture guiTexture => GetComponent<GUITexture>();
 
         /// <summary>Finds an active object in the scene by name.</summary>
         public static GameObject Find(string name) => scene.Find(g => g.name == name && g.activeInHierarchy);

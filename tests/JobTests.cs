@@ -329,7 +329,7 @@ public class JobTests : GameTest
         water.AddComponent<Renderer>();
         water.AddComponent<watermove>();
         Steps(50);
-        Assert.Equal(-Time.time * 0.25f, water.renderer.material.mainTextureOffset.x, 3);
+        Assert.Equal(-Time.time * 0.25f, water.GetComponent<Renderer>().material.mainTextureOffset.x, 3);
     }
 
     [Fact]
