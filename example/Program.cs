@@ -38,7 +38,7 @@ for (int frame = 0; !GameObject.Find("endscreen") && frame < (seconds + 60) * 50
             }
         }
         var enemy = creationofenemies.closestenemy;
-        if (frame % 5 == 0 && objectcontrol.end == 0 && enemy && enemy.activeInHierarchy && enemy.animation.enabled)
+        if (frame % 10 == 0 && objectcontrol.end == 0 && enemy && enemy.activeInHierarchy && enemy.animation.enabled)
             Host.Press(player.bulletcount > 0 ? KeyCode.Space : KeyCode.R);
         if (Time.time > seconds && objectcontrol.end == 0)
         {
