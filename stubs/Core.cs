@@ -30,17 +30,13 @@ namespace UnityEngine
         public static Object[] FindObjectsOfType(Type type) =>
             GameObject.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
 
+        /// <summary>Destroys a GameObject with its children (the only kind the scripts destroy).</summary>
         public static void Destroy(Object obj)
         {
             if (obj is GameObject g)
             {
                 g.transform.parent?.children.Remove(g.transform);
                 g.Remove(true);
-            }
-            else if (obj is Component c)
-            {
-                c.gameObject.components.Remove(c);
-                c.destroyed = true;
             }
         }
     }

@@ -80,7 +80,7 @@ namespace UnityEngine
             Time.deltaTime = Math.Min(seconds * Time.timeScale, Time.maximumDeltaTime);
             clock += Time.deltaTime;
             Time.time = (float)clock;
-            var live = GameObject.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            var live = Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>().ToList();
             foreach (var b in live.Where(b => !b.awoken && Alive(b)))
             {
                 b.awoken = true;
@@ -97,7 +97,7 @@ namespace UnityEngine
                 fixedClock += Time.fixedDeltaTime;
                 Time.deltaTime = Time.fixedDeltaTime;
                 Run(live, "FixedUpdate");
-                foreach (var body in GameObject.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
+                foreach (Rigidbody body in Object.FindObjectsOfType(typeof(Rigidbody)))
                     if (!body.isKinematic)
                         body.transform.position += body.velocity * Time.fixedDeltaTime;
             }
