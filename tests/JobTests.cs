@@ -147,6 +147,15 @@ public class JobTests : GameTest
         monster.transform.position = new Vector3(1, 0, 40);
         Steps(50);
         Assert.InRange(monster.transform.position.z, 20, 30);
+        monster.animation.Play("shout");
+        Steps(5);
+        Assert.InRange(monster.transform.position.z, 20, 30);
+        monster.animation.Play("run");
+        // A monster level with the car in the next lane goes for it.
+        car.transform.position = new Vector3(1, 0.5f, 100);
+        monster.transform.position = new Vector3(5, 0, 100);
+        Steps(10);
+        Assert.InRange(monster.transform.position.x, 1, 4);
         ai.health = 1;
         monster.transform.position = new Vector3(1, 0, -11);
         Steps(15);
@@ -192,6 +201,11 @@ public class JobTests : GameTest
         var gorilla = Find("gorilla");
         Host.Step();
         Assert.True(gorilla.transform.position.z > -40);
+        // As far from the origin as the chase point, but 30 behind it.
+        car.transform.position = new Vector3(1, 0.5f, 30);
+        gorilla.transform.position = new Vector3(1, 0, -15);
+        Steps(2);
+        Assert.Empty(loaded);
         gorilla.transform.position = Find("backchaseref").transform.position;
         Steps(2);
         Assert.Equal(new[] { "final" }, loaded);

@@ -9,7 +9,7 @@ public class RuleTests : GameTest
     static GameObject Find(string name) => GameObject.Find(name);
 
     [Fact]
-    public void WorldsSwitchAtLimitAndNineAndEightAfterIt()
+    public void WorldsSwitchAtLimitAndNineAndEighteenAfterIt()
     {
         Game();
         var road = pathcreation.road;
@@ -31,10 +31,11 @@ public class RuleTests : GameTest
         Assert.Equal(End(2, 4), Z(13), 3);
         Assert.Equal(road[13].transform.GetChild(2).position.z, Z(10), 3);
         Assert.Equal(End(10, 1), Z(11), 3);
-        // The third world loops below limit + 8; then the second or the first world.
-        pathcreation.roadcreationcount = 9;
+        // The third world loops below limit + 18; then the second or the first world.
+        Touch(Find("shortroadrefA"));
         Touch(Find("shortroadrefB"));
         Assert.Equal(End(12, 1), Z(10), 3);
+        pathcreation.roadcreationcount = 20;
         Touch(Find("shortroadrefB"));
         Assert.Contains(End(12, 1), new[] { Z(7), Z(0) });
     }
@@ -175,6 +176,10 @@ public class RuleTests : GameTest
         still = camera.rotation;
         Host.Step();
         Assert.Equal(still, camera.rotation);
+        camera.eulerAngles = new Vector3(10, 90, 0);
+        slow.shakethecamera(true, 10);
+        Host.Step();
+        Assert.InRange(camera.eulerAngles.y, 85, 95);
         slow.slowmotion(1, 5, 2, 0);
         Assert.Equal(0.5f, Time.timeScale);
         Tap(KeyCode.T);

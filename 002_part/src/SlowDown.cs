@@ -102,7 +102,8 @@ public class SlowDown : MonoBehaviour
     void FixedUpdate()
     {
 		if (Input.GetKey (KeyCode.T)) {
-			Time.timeScale=1.0f;
+			// Ends slow motion now: the timer below runs out and restores time, steps and cameras.
+			limit=0.0f;
 				}
        
             if (tri)
@@ -134,9 +135,9 @@ public class SlowDown : MonoBehaviour
             if(shouldshake){
                 shakevalue-=0.5f;
                 if(shakevalue>0.0f){
-                  // The angles are built from quaternion components (each between -1 and 1) plus
-                  // noise of up to magnitude * shakevalue degrees, for example 0.5 * 10 = 5.
-                  maincam.transform.eulerAngles=new Vector3(maincam.transform.rotation.x+Random.Range(-magnitude*shakevalue,magnitude*shakevalue),maincam.transform.rotation.y+Random.Range(-magnitude*shakevalue,magnitude*shakevalue),maincam.transform.rotation.z+Random.Range(-magnitude*shakevalue,magnitude*shakevalue));
+                  // Each angle gets noise of up to magnitude * shakevalue degrees, for example
+                  // 0.5 * 10 = 5.
+                  maincam.transform.eulerAngles=new Vector3(maincam.transform.eulerAngles.x+Random.Range(-magnitude*shakevalue,magnitude*shakevalue),maincam.transform.eulerAngles.y+Random.Range(-magnitude*shakevalue,magnitude*shakevalue),maincam.transform.eulerAngles.z+Random.Range(-magnitude*shakevalue,magnitude*shakevalue));
                 }
             }
 

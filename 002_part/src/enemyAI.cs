@@ -116,9 +116,9 @@ public class enemyAI : MonoBehaviour {
 			speed=0;
 			i=0;
 			}
-		if(animation.enabled && dist>2.0f)
+		else if(animation.enabled && dist>2.0f)
 			{
-			speed=20.0f;
+			speed=(dist<35 && dist>3) ? 15.0f : 20.0f;
 			}
 		enemyatroad(creationofenemies.toreachobject);
 		if(!animation.IsPlaying("jump"))
@@ -130,10 +130,9 @@ public class enemyAI : MonoBehaviour {
 	}
 
 	public void enemyatroad(GameObject waypointparent) {
-		// Both values compare distances from the world origin, not the gap between objects;
-		// flooring makes 0 mean the magnitudes differ by under one unit.
-		dist = Mathf.Floor(Mathf.Abs(transform.position.magnitude - target.transform.position.magnitude));
-		reached = Mathf.Floor(Mathf.Abs(transform.position.magnitude - waypointparent.gameObject.transform.GetChild(i).transform.position.magnitude));
+		// The gaps to the target and to the current waypoint; flooring makes 0 mean under one unit.
+		dist = Mathf.Floor(Vector3.Distance(transform.position, target.transform.position));
+		reached = Mathf.Floor(Vector3.Distance(transform.position, waypointparent.gameObject.transform.GetChild(i).transform.position));
 		reachedref=reached;
 		if(animation.enabled)
 			{
@@ -173,8 +172,8 @@ public class enemyAI : MonoBehaviour {
 				speed=0.0f;
 				i=0;
 				}
-			// Speed is 15 between 3 and 35 units; FixedUpdate sets 20 again whenever dist exceeds
-			// 2.
+			// Speed is 15 between 3 and 35 units; FixedUpdate sets the same before the next move,
+			// and 20 further out.
 			if(dist<35 && dist>3)
 				{
 				speed=15.0f;

@@ -43,7 +43,7 @@ public class gorillaAI : MonoBehaviour {
 			{transform.GetChild(0).animation.Play("run");
 			}
 		
-				reached=Mathf.Floor(Mathf.Abs(transform.position.magnitude-player.transform.position.magnitude));
+				reached=Mathf.Floor(Vector3.Distance(transform.position,player.transform.position));
 				if(speedofcar<10.0f && reached<10f)
 					speedofdog=100.0f;
 				else
@@ -75,7 +75,7 @@ public class gorillaAI : MonoBehaviour {
 					transform.rotation = Quaternion.LookRotation(target.transform.position - transform.position);
 					transform.Translate(vel*Time.deltaTime,Space.World);
 					}
-				// Triggers the end only when the magnitudes match and the car is nearly stopped.
+				// Triggers the end only within a unit of the chase point and with the car nearly stopped.
 				if(reached==0 && speedofcar<10.0f)
 					{
 					Active();

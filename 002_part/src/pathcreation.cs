@@ -175,16 +175,17 @@ public class pathcreation : MonoBehaviour
                 road[12].transform.position = new Vector3(xvalue, road[11].transform.GetChild(1).transform.GetChild(0).position.y, road[11].transform.GetChild(1).transform.GetChild(0).position.z);
 
             }
-            // The third world loops until the count reaches limit + 8 (11 when limit is 3). Then
+            // The third world loops until the count reaches limit + 18 (21 when limit is 3), nine
+            // after it was entered, as the first world does. Then
             // Random.Range(0, 2) gives only 0 or 1 and picks the second or first world, with no
             // joint piece placed.
             if (Other.gameObject.name == "shortroadrefB")
             {
-                if (roadcreationcount < limit+8)
+                if (roadcreationcount < limit+18)
                 {
                     road[10].transform.position = new Vector3(xvalue, road[12].transform.GetChild(1).transform.GetChild(0).position.y, road[12].transform.GetChild(1).transform.GetChild(0).position.z);
                 }
-                if (roadcreationcount >= limit+ 8)
+                if (roadcreationcount >= limit+ 18)
                 {
                     int n=Random.Range(0, 2);
                     if (n == 0)

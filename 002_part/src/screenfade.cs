@@ -18,7 +18,7 @@ public class screenfade : MonoBehaviour
             guiTexture.enabled = true;
             // While F is held, the colour moves a small step toward the target, and the step
             // scales with frame time.
-            guiTexture.color = Color.Lerp(guiTexture.color, new Color(0.0f, 85.0f, 0.0f, 1.0f), 0.09f * Time.deltaTime);
+            guiTexture.color = Color.Lerp(guiTexture.color, new Color(0.0f, 85.0f / 255.0f, 0.0f, 1.0f), 0.09f * Time.deltaTime);
         }
     }
 }
