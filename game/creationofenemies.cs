@@ -165,7 +165,7 @@ public class creationofenemies : MonoBehaviour {
 	/// </summary>
 	public void noofenemies(int n,GameObject other,int distance,int woodenboard)
 		{
-		int arraytype=0;
+		int slot=0;
 		// toreachobject is static and shared, so every monster switches to this checkpoint's
 		// waypoints at once. Without a waypoint child, the dummy is moved to the checkpoint
 		// instead.
@@ -197,25 +197,25 @@ public class creationofenemies : MonoBehaviour {
 				{
 				// The integer Random.Range excludes its upper bound. 0-24 picks only monster1 and
 				// monster3 before checkpoint 13, and 0-33 adds monster2 afterwards.
-				arraytype=Random.Range(0,25);
-				if(!enemies[arraytype].activeInHierarchy)
+				slot=Random.Range(0,25);
+				if(!enemies[slot].activeInHierarchy)
 					{
-					enemies[arraytype].SetActive(true);
-					enemies[arraytype].transform.position=new Vector3(refenemyobject.transform.position.x-Random.Range(-4,4),other.transform.GetChild(0).transform.position.y,refenemyobject.transform.position.z+i*distance);
+					enemies[slot].SetActive(true);
+					enemies[slot].transform.position=new Vector3(refenemyobject.transform.position.x-Random.Range(-4,4),other.transform.GetChild(0).transform.position.y,refenemyobject.transform.position.z+i*distance);
 					// Only monster1 slots get a random white or black texture on child 1.
-					if(arraytype<14)
-						enemies[arraytype].transform.GetChild(1).renderer.material.mainTexture=tex[Random.Range(0,2)];
+					if(slot<14)
+						enemies[slot].transform.GetChild(1).renderer.material.mainTexture=tex[Random.Range(0,2)];
 					}
 				}
 			if(noofcheckposts>=13)
 				{
-				arraytype=Random.Range(0,34);
-				if(!enemies[arraytype].activeInHierarchy)
+				slot=Random.Range(0,34);
+				if(!enemies[slot].activeInHierarchy)
 					{
-					enemies[arraytype].SetActive(true);
-					enemies[arraytype].transform.position=new Vector3(refenemyobject.transform.position.x-Random.Range(-4,4),other.transform.GetChild(0).transform.position.y,refenemyobject.transform.position.z+i*distance);
-					if(arraytype<14)
-						enemies[arraytype].transform.GetChild(1).renderer.material.mainTexture=tex[Random.Range(0,2)];
+					enemies[slot].SetActive(true);
+					enemies[slot].transform.position=new Vector3(refenemyobject.transform.position.x-Random.Range(-4,4),other.transform.GetChild(0).transform.position.y,refenemyobject.transform.position.z+i*distance);
+					if(slot<14)
+						enemies[slot].transform.GetChild(1).renderer.material.mainTexture=tex[Random.Range(0,2)];
 					}
 				}
 			}//for

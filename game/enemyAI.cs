@@ -26,7 +26,7 @@ public class enemyAI : MonoBehaviour {
 	public bool trig;
 	public bool trigofafterattack;
 	private GameObject newtarget;
-	private bool swicthedtarget;
+	private bool switchedtarget;
 	private float reachedref;
 	// Use this for initialization
 	void Start () {
@@ -65,10 +65,10 @@ public class enemyAI : MonoBehaviour {
 			trigofafterattack=true;
 		// Once the car's collider becomes a trigger, monsters retarget to the Main Camera, and
 		// only once.
-		if(!swicthedtarget && target.gameObject.collider.isTrigger)
+		if(!switchedtarget && target.gameObject.collider.isTrigger)
 			{
 			target=newtarget;
-			swicthedtarget=true;
+			switchedtarget=true;
 			}
 		
 		if(trig)

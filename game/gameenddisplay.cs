@@ -1,10 +1,10 @@
 using UnityEngine;
 
 public class gameenddisplay : MonoBehaviour {
-	GameObject displaytext;
+	GameObject car;
 	// Use this for initialization
 	void Start () {
-		displaytext=GameObject.Find("car");
+		car=GameObject.Find("car");
 		// Labels are read by child order: coins, miles, kills, score, total coins.
 		transform.GetChild(0).GetComponent<UILabel>().text=objectcontrol.coins.ToString();
 		transform.GetChild(1).GetComponent<UILabel>().text=PlayerPrefs.GetFloat("miles").ToString("F2");

@@ -5,7 +5,7 @@ public class gorillaAI : MonoBehaviour {
 	public float speed=18;
 	public float reducespeed=18.0f;
 	public float speedofdog=410.0f;
-	GameObject player;
+	GameObject backchaseref;
 	GameObject target;
 	public float reached;
 	public Vector3 dir;
@@ -17,7 +17,7 @@ public class gorillaAI : MonoBehaviour {
 	public int once=0;
 	// Use this for initialization
 	void Start () {
-		player=GameObject.Find("backchaseref");
+		backchaseref=GameObject.Find("backchaseref");
 		target=GameObject.Find("car");
 	}
 	
@@ -43,7 +43,7 @@ public class gorillaAI : MonoBehaviour {
 			{transform.GetChild(0).animation.Play("run");
 			}
 		
-				reached=Mathf.Floor(Vector3.Distance(transform.position,player.transform.position));
+				reached=Mathf.Floor(Vector3.Distance(transform.position,backchaseref.transform.position));
 				if(speedofcar<10.0f && reached<10f)
 					speedofdog=100.0f;
 				else
@@ -67,7 +67,7 @@ public class gorillaAI : MonoBehaviour {
 					reducespeed=20;
 				if(reached!=0)
 					{
-					dir=player.transform.position-transform.position;  
+					dir=backchaseref.transform.position-transform.position;  
 					dir.y=0;
 					// Speed is speedofdog/reducespeed, e.g. 540/15 = 36 units per second when
 					// 30-80 away, and 100/20 = 5 when close to a slow car.

@@ -391,7 +391,7 @@ public class JobTests : GameTest
     public void CarSetupFindsAndroidAndIgnoresLayers()
     {
         Game();
-        Assert.Same(car.GetComponent<AndroidClasses>(), car.GetComponent<newcarcontrol>().andriodclas);
+        Assert.Same(car.GetComponent<AndroidClasses>(), car.GetComponent<newcarcontrol>().androidclasses);
         Assert.True(Physics.GetIgnoreLayerCollision(9, 9));
         Assert.True(Physics.GetIgnoreLayerCollision(12, 9));
         Assert.True(Physics.GetIgnoreLayerCollision(11, 11));
