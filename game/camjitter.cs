@@ -12,7 +12,7 @@ public class camjitter : MonoBehaviour
     {
         // PingPong of a negative time still stays within 0 to 0.5, so the camera height bobs
         // between those world Y values and the X and Z stay as set.
-        var up = Mathf.PingPong(Time.time * (-0.5f), 0.5f);
+        var up = Mathf.PingPong(Time.time * -0.5f, 0.5f);
         var p = transform.position;
         p.y = up;
         transform.position = p;

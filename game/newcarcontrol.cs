@@ -108,7 +108,7 @@ public class newcarcontrol : MonoBehaviour
     /// Taken in Awake so the reference exists before any Start runs; stays null if no
     /// AndroidClasses sits on the same object.
     /// </summary>
-    public virtual void Awake() => androidclasses = (AndroidClasses)gameObject.GetComponent(typeof(AndroidClasses));
+    public virtual void Awake() => androidclasses = GetComponent<AndroidClasses>();
 
     public virtual void Main()
     {

@@ -99,7 +99,7 @@ public class perfectmove : MonoBehaviour
         iPy = Input.acceleration.y;
         // Tilt within the threshold leaves movex and movey at zero; past it, each becomes plus or
         // minus speedofturn, with no proportional range.
-        if (!(Mathf.Abs(iPx) <= moveThreshold))
+        if (Mathf.Abs(iPx) > moveThreshold)
         {
             movex = Mathf.Sign(iPx) * speedofturn;
             movey = Mathf.Sign(iPy) * speedofturn;

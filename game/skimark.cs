@@ -14,7 +14,7 @@ public class skimark : MonoBehaviour
 
     public virtual void Update()
     {
-        RaycastHit hit = default(RaycastHit);
+        RaycastHit hit;
         var wheelPos = CorrespondingCollider.transform.TransformPoint(CorrespondingCollider.center);
         // Ray length is suspension travel plus radius, so it reaches the ground only while the
         // wheel can touch it.
@@ -22,14 +22,14 @@ public class skimark : MonoBehaviour
         transform.position = hit.point + (CorrespondingCollider.transform.up * CorrespondingCollider.radius);
         else
         transform.position = transform.position;
-        var GroundHit = default(WheelHit);
+        WheelHit GroundHit;
         ground = CorrespondingCollider.GetGroundHit(out GroundHit);
         // Slip over 0.8 turns the mark on and 0.75 or less turns it off; between them the last
         // state holds, so it does not flicker at the edge.
-        if (!(Mathf.Abs(GroundHit.sidewaysSlip) <= 0.8f))
+        if (Mathf.Abs(GroundHit.sidewaysSlip) > 0.8f)
         skidMarkPrefab.gameObject.active = true;
         else
-        if (!(Mathf.Abs(GroundHit.sidewaysSlip) > 0.75f))
+        if (Mathf.Abs(GroundHit.sidewaysSlip) <= 0.75f)
         skidMarkPrefab.gameObject.active = false;
     }
 

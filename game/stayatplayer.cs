@@ -17,6 +17,6 @@ public class stayatplayer : MonoBehaviour
         // Copies the position first and then the player's local angles, so the final rotation
         // comes from those angles.
         transform.position = player.transform.position;
-        transform.localEulerAngles = new Vector3(player.transform.localEulerAngles.x, player.transform.localEulerAngles.y, player.transform.localEulerAngles.z);
+        transform.localEulerAngles = player.transform.localEulerAngles;
     }
 }
