@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of ../shared/JOBS.md, started where the game starts it.</summary>
+/// <summary>One test a job of the game, started where the game starts it.</summary>
 public class JobTests : GameTest
 {
     static GameObject Find(string name) => GameObject.Find(name);
