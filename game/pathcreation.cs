@@ -63,7 +63,7 @@ public class pathcreation : MonoBehaviour
 		healthofplayer=100.0f;
 		roadcreationcount=0;
 		
-		//instantiaming the road objects.
+		//instantiating the road objects.
 		road=new GameObject[19];
 		// Segments start parked off the track and appear only when a trigger moves them next to
 		// another segment.
@@ -168,7 +168,7 @@ public class pathcreation : MonoBehaviour
                     road[12].transform.position = new Vector3(xvalue, road[11].transform.GetChild(1).transform.GetChild(0).position.y, road[11].transform.GetChild(1).transform.GetChild(0).position.z);
                 }
             }
-            // third enviroment road creation
+            // third environment road creation
             if (Other.gameObject.name == "shortroadrefA")
             {
                 road[11].transform.position = new Vector3(xvalue, road[10].transform.GetChild(1).transform.GetChild(0).position.y, road[10].transform.GetChild(1).transform.GetChild(0).position.z);
